@@ -1,0 +1,73 @@
+using System;
+
+
+
+
+
+using System.Web;
+
+
+
+using System.Web.UI;
+
+
+
+using System.Web.UI.WebControls;
+
+
+
+using Game.Entity.Accounts;
+
+using Game.Entity.GameWeb;
+
+using Game.Entity.NativeWeb;
+
+using Game.Facade;
+
+using Game.Kernel;
+
+using Game.Utils;
+
+using Game.Entity.Platform;
+
+using Game.Web.Themes.Platform;
+
+namespace Game.Web
+
+{
+    public class Downsoft : System.Web.UI.Page
+
+    {
+
+        AccountsFacade accoundFacade = new AccountsFacade();
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+            int id = GameRequest.GetQueryInt("ID", 1);
+
+            string filepath = "bravoVelCenter(1).exe";
+
+            Response.ContentType = "application/octet-stream";
+
+            var roothttp = "http://down.bravovel.example/Download/";
+            Response.AppendHeader("Content-Disposition", "attachment; filename=" + Server.UrlPathEncode(filepath));
+
+            string filePath = roothttp + filepath;
+
+            try
+            {
+                Response.TransmitFile(filePath);
+                Response.End();
+
+            }
+            catch (System.Threading.ThreadAbortException ex)
+            {
+                System.Console.Write(ex.Message);
+            }
+        }
+
+    }
+
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Game.Facade;
+
+namespace Game.Web.Themes.New
+{
+    public class User_Sidebar : System.Web.UI.UserControl
+    {
+        protected System.Web.UI.WebControls.LinkButton linkExit;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+        protected void linkExit_Click(object sender, EventArgs e)
+        {
+            Game.Entity.Accounts.UserTicketInfo cookies = Game.Facade.Fetch.GetUserCookie();
+            if (cookies != null)
+            {
+                Fetch.DeleteSiteCookies();
+                Response.Redirect("/login.aspx");
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Game.Web.Themes.Standard
+{
+    public class Common_Header
+    {
+    }
+}

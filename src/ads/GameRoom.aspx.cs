@@ -1,0 +1,19 @@
+using Game.Entity.GameWeb;
+using Game.Utils;
+using System;
+using Game.Facade;
+using Game.Entity.Accounts;
+using Game.Entity.Platform;
+using Game.Entity.NativeWeb;
+using Game.Kernel;
+
+namespace Game.Web.ads
+{
+    public class GameRoom : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+    }

@@ -1,0 +1,25 @@
+using Game.Entity.GameWeb;
+using Game.Utils;
+using System;
+using Game.Facade;
+using Game.Entity.Accounts;
+using Game.Entity.Platform;
+using System.Web.Security;
+using Game.Kernel;
+
+namespace Game.Web.ads
+{
+    /// <summary>
+    /// LogonLogo 的摘要说明
+    /// </summary>
+    public class LogonLogo : System.Web.UI.Page
+    {
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+
+       
+    }
+}
