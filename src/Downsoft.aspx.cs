@@ -20,7 +20,6 @@ using Game.Entity.Accounts;
 
 using Game.Entity.GameWeb;
 
-using Game.Entity.NativeWeb;
 
 using Game.Facade;
 
@@ -30,7 +29,6 @@ using Game.Utils;
 
 using Game.Entity.Platform;
 
-using Game.Web.Themes.Platform;
 
 namespace Game.Web
 

@@ -8,7 +8,6 @@ using Game.Utils;
 using Game.Facade;
 using Game.Kernel;
 using System.Security.Cryptography;
-using Game.Entity.NativeWeb;
 
 namespace Game.Web
 {

@@ -1,5 +1,4 @@
 using Game.Entity.Accounts;
-using Game.Entity.NativeWeb;
 using Game.Entity.Platform;
 using Game.Facade;
 using Game.Kernel;

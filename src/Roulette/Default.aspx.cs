@@ -1,7 +1,6 @@
 namespace Game.Web.Roulette
 {
     using Game.Entity.Accounts;
-    using Game.Entity.Enum;
     using Game.Entity.Treasure;
     using Game.Facade;
     using Game.Kernel;

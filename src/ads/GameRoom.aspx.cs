@@ -4,7 +4,6 @@ using System;
 using Game.Facade;
 using Game.Entity.Accounts;
 using Game.Entity.Platform;
-using Game.Entity.NativeWeb;
 using Game.Kernel;
 
 namespace Game.Web.ads
