@@ -14,13 +14,46 @@ URL=http://127.0.0.1:18080
 for i in $(seq 90); do curl -sf -o /dev/null $URL/GetIP.aspx && break; sleep 1; done
 
 pass=0 fail=0
-# check NAME EXPECTED ACTUAL: passes when ACTUAL holds EXPECTED
+# check NAME ACTUAL EXPECTED...: passes when ACTUAL holds every EXPECTED text
 check() {
-    if [[ "$3" == *"$2"* ]]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL $1: expected '$2' in: ${3:0:400}"; fi
+    local name=$1 actual=$2 expected
+    shift 2
+    for expected; do
+        if [[ "$actual" != *"$expected"* ]]; then fail=$((fail + 1)); echo "FAIL $name: expected '$expected' in: ${actual:0:600}"; return; fi
+    done
+    pass=$((pass + 1))
 }
 db() { sqlite3 "$T/site/App_Data/game.db" "$@"; }
+# postback URL TARGET ARGUMENT [CURL OPTIONS]: posts the page's form back, as its links do
+postback() {
+    local page args=() n v
+    page=$(curl -s "${@:4}" "$1")
+    while read -r n v; do args+=(--data-urlencode "$n=$v"); done < <(grep -oE 'name="__(VIEWSTATE|EVENTVALIDATION)" id="[^"]*" value="[^"]*"' <<< "$page" | sed -E 's/name="([^"]*)".*value="([^"]*)"/\1 \2/')
+    curl -s -i "${@:4}" "$1" "${args[@]}" --data-urlencode "__EVENTTARGET=$2" --data-urlencode "__EVENTARGUMENT=$3"
+}
 
-check "GetIP answers the caller's address" "127.0.0.1" "$(curl -s $URL/GetIP.aspx)"
+check "GetIP answers the caller's address" "$(curl -s $URL/GetIP.aspx)" "127.0.0.1"
+
+# content pages (jobs 1-7, 19)
+check "service centre shows the New theme's frame" "$(curl -s $URL/Default.aspx)" "<h1>游戏中心</h1>" '"domain">127.0.0.1' 'class="left"' 'class="footer"'
+check "download centre shows the frame" "$(curl -s $URL/New/DownLoadCenter.aspx)" "<h1>游戏中心</h1>" 'class="left"' "/Downsoft.aspx"
+check "the client's ad pages answer" "$(for p in ClosePlaza GameFrame GameRoom Platform LogonLogo; do curl -s -o /dev/null -w '%{http_code} ' $URL/ads/$p.aspx; done)" "200 200 200 200 200 "
+db "INSERT INTO GameTypeItem VALUES (7, 'Kid''s \"cards\"'), (8, 'Empty'); INSERT INTO GameKindItem VALUES (701, 7, 'K1'), (801, 8, 'K2');
+    WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 11)
+    INSERT INTO GameRulesInfo (KindID, KindName, ImgRuleUrl, ImgIndexUrl, HelpIntro, HelpRule, ModifyDate) SELECT 700 + i, 'Game' || i, '/r' || i || '.png', '/i' || i || '.png', 'intro' || i, 'rule' || i, '2030-01-' || printf('%02d', i) FROM n;
+    UPDATE GameRulesInfo SET Nullity = 1 WHERE KindID IN (711, 801)"
+page=$(curl -s $URL/GameIntroduction.aspx)
+check "game introductions: live rules, newest first, a page at a time" "$(grep -o 'XID=[0-9]*' <<< "$page" | paste -sd' ')|$page" "XID=710 XID=709 XID=708 XID=707 XID=706 XID=705 XID=704 XID=703 XID=702 XID=701|" "<p>intro10</p>"
+check "game introductions: the pager's second page" "$(postback $URL/GameIntroduction.aspx anpPage 2 | grep -o 'XID=[0-9]*' | paste -sd' ')|" "XID=101 XID=102 XID=201|"
+check "one game's rules" "$(curl -s "$URL/GameRulesShow.aspx?XID=701")" "Game1_" '<h2 id="title">Game1</h2>' 'src="/r1.png"' "<div>intro1</div>" "<div>rule1</div>" "游戏类型: Kid's"
+check "rules of a kind that does not exist" "$(curl -s -w '%{http_code}' "$URL/GameRulesShow.aspx?XID=12345")" '<h2 id="title"></h2>' "</html>"$'\n'"200"
+db "INSERT INTO GameIssueInfo (IssueTitle, IssueContent, IssueType, CollectDate) VALUES ('Newest', 'news', '1', '2031-01-01'), ('Other type', 'x', '2', '2032-01-01')"
+check "news feed: the five newest" "$(curl -s $URL/GameIssue3.ashx | grep -o '"IssueTitle":"[^"]*' | cut -d'"' -f4 | paste -sd' ')|" "Newest 春节活动 系统维护 幸运转盘 签到活动|"
+db "INSERT INTO GamePageItem VALUES (9, '/somewhere.aspx')"
+check "game page link redirects" "$(curl -s -o /dev/null -w '%{redirect_url}' "$URL/GamePage.aspx?PageID=9")" "/somewhere.aspx"
+check "web service GetGameTypes over form POST, quote escaped" "$(curl -s -d '' $URL/WS/WSPlatform.asmx/GetGameTypes)" "[{'count':'4'},{'n':'棋牌游戏','id':'1'}," "{'n':'"'Kid\u0027s \"cards\"'"','id':'7'},{'n':'Empty','id':'8'}]"
+check "web service GetGameImages over SOAP" "$(curl -s -H 'Content-Type: text/xml; charset=utf-8' -H 'SOAPAction: "http://tempuri.org/GetGameImages"' $URL/WS/WSPlatform.asmx -d '<soap:Envelope xmlns:soap="http://schemas.xmlsoap.org/soap/envelope/"><soap:Body><GetGameImages xmlns="http://tempuri.org/"><typeID>7</typeID></GetGameImages></soap:Body></soap:Envelope>')" "<GetGameImagesResult>[{'count':'1'},{'n':'/i1.png',id:'701'}]</GetGameImagesResult>"
+check "web service GetGameImages over JSON: a type whose kinds have no help" "$(curl -s -H 'Content-Type: application/json' -d '{"typeID":8}' $URL/WS/WSPlatform.asmx/GetGameImages)" '{"d":"[{\u0027count\u0027:\u00270\u0027}]"}'
 
 echo "$pass passed, $fail failed"
 [ $fail -eq 0 ]

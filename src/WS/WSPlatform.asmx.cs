@@ -34,9 +34,8 @@ namespace Game.Web.WS
             if (GameTypeItem != null)
                 foreach (GameTypeItem js in GameTypeItem)
                 {
-                    // Names are appended unescaped, so the text is only valid when they contain no
-                    // quote.
-                    strHtml.Append(",{'n':'" + js.TypeName + "','id':'" + js.TypeID + "'}");
+                    // Names are escaped, so a quote in a name keeps the text valid.
+                    strHtml.Append(",{'n':'" + HttpUtility.JavaScriptStringEncode(js.TypeName) + "','id':'" + js.TypeID + "'}");
                 }
             strHtml.Append("]");
             return strHtml.ToString();
