@@ -55,5 +55,32 @@ check "web service GetGameTypes over form POST, quote escaped" "$(curl -s -d '' 
 check "web service GetGameImages over SOAP" "$(curl -s -H 'Content-Type: text/xml; charset=utf-8' -H 'SOAPAction: "http://tempuri.org/GetGameImages"' $URL/WS/WSPlatform.asmx -d '<soap:Envelope xmlns:soap="http://schemas.xmlsoap.org/soap/envelope/"><soap:Body><GetGameImages xmlns="http://tempuri.org/"><typeID>7</typeID></GetGameImages></soap:Body></soap:Envelope>')" "<GetGameImagesResult>[{'count':'1'},{'n':'/i1.png',id:'701'}]</GetGameImagesResult>"
 check "web service GetGameImages over JSON: a type whose kinds have no help" "$(curl -s -H 'Content-Type: application/json' -d '{"typeID":8}' $URL/WS/WSPlatform.asmx/GetGameImages)" '{"d":"[{\u0027count\u0027:\u00270\u0027}]"}'
 
+# account, verify code and sign-in (jobs 10, 12-16, 21)
+J=$T/jar
+check "verify code: a picture of the code" "$(curl -s -c $J -o $T/code.jpg -w '%{content_type}' $URL/Tools/VerifyCode.ashx)$(head -c 3 $T/code.jpg | od -An -tx1)$(grep -c VerifyCode $J)" "image/pjpeg ff d8 ff1"
+code=$(awk '$6 == "VerifyCode" {print $7}' $J)
+register() { curl -s -c $J -b $J $URL/ashx/lotteryRegister.ashx --data-urlencode "accounts=$1" --data-urlencode "nickname=$2" -d "loginPass=$3&conpass=$4&code=$5"; echo -n '|'; }
+md5() { printf %s "$1" | md5sum | cut -c1-32 | tr a-f A-F; }
+check "register from the client" "$(register player01 玩家一 secret1 secret1 $code)$(grep -c UserTicket $J) $(db "SELECT GameID > 0, LogonPass FROM AccountsInfo WHERE Accounts = 'player01'")" "0|1 1|$(md5 secret1)"
+check "register from the client: the rules" "$(register '' n p p $code; register short n p p $code; register player02 '' p p $code; register player02 n '' '' $code; register player02 n p q $code; register player02 n p p ''; register player02 n p p x$code; register player01 n p p $code; register player02 玩家一 p p $code)" \
+    "用户名不能为空|用户名长度不能小于6位|昵称不能为空|密码不能为空|两次密码不同|验证码不能为空|验证码输入错误|用户名已存在|昵称已存在|"
+rm $J
+check "log on from the client" "$(curl -s -c $J "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01&PWD=secret1")$(grep -c UserTicket $J)" "01"
+check "log on from the client: empty field, wrong password" "$(curl -s "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01")|$(curl -s "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01&PWD=wrong")" "1|登录失败！"
+gameid=$(db "SELECT GameID FROM AccountsInfo WHERE Accounts = 'player01'")
+sign() { curl -s -b $J "$URL/test/UserSignControl.aspx?DateTime=$(date -d "$1" +%F)&GameID=$gameid"; echo -n '|'; }
+check "sign in today, then the count" "$(sign today)$(curl -s -b $J $URL/ashx/GetUserSignCount.ashx)" "0*1|1"
+check "sign in today: twice, a future and a past date" "$(sign today; sign tomorrow; sign yesterday)" "3*您今天已经签到过了|1*1|2*1|"
+check "sign in today: logged out" "$(curl -s "$URL/test/UserSignControl.aspx?DateTime=$(date +%F)&GameID=$gameid")" "alert('抱歉,请重新登录在进行签到');location.href='/Login.aspx"
+db "UPDATE UserSignSystem SET SignDate = date('now', 'localtime', '-3 days'), SignCount = 3"
+check "a run of days that continues" "$(curl -s "$URL/ashx/GetUserSignCount.ashx?GameID=$gameid&PWD=x")|$(sign today)" "3|0*4|"
+db "UPDATE UserSignSystem SET SignDate = date('now', 'localtime', '-5 days'), SignCount = 2"
+check "a run of days that breaks" "$(curl -s "$URL/ashx/GetUserSignCount.ashx?GameID=$gameid&PWD=x")|$(sign today)" "0|0*1|"
+check "sign-in count: logged out" "$(curl -s $URL/ashx/GetUserSignCount.ashx)" "0"
+check "sign-in page logs in and shows the count and month" "$(curl -s -c $T/jar2 "$URL/test/UserSign.aspx?UserID=$gameid&PWD=$(md5 secret1 | tr A-F a-f)")$(grep -c UserTicket $T/jar2)" \
+    '<span id="SignCount">1天</span>' "<span id=\"DateNow\">$(date +%Y年%m月)</span>" "</html>1"
+check "sign-in page: a bad login" "$(curl -s "$URL/test/UserSign.aspx?UserID=$gameid&PWD=wrong")" "alert('抱歉,请重新登录在进行签到');location.href='/Login.aspx"
+check "user sidebar's exit link logs out" "$(postback $URL/Default.aspx 'user_left$userSidebar$linkExit' '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /login.aspx" "UserTicket=; path=/; expires="
+
 echo "$pass passed, $fail failed"
 [ $fail -eq 0 ]

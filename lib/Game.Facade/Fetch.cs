@@ -6,7 +6,7 @@ using Game.Entity.Accounts;
 namespace Game.Facade
 {
     /// <summary>
-    /// 站点的 Cookie: 登录票据与验证码, 以 Forms 票据加密保存
+    /// 站点的 Cookie: 登录票据 (以 Forms 票据加密保存) 与验证码
     /// </summary>
     public static class Fetch
     {
@@ -42,23 +42,31 @@ namespace Game.Facade
             }
         }
 
+        /// <summary>
+        /// 验证码: 一般处理程序没有 Session, 故保存在 Cookie 中
+        /// </summary>
         public static string GetVerifyCode()
         {
-            return GetCookie(VerifyCodeCookie);
+            HttpCookie cookie = HttpContext.Current.Request.Cookies[VerifyCodeCookie];
+            return cookie == null ? null : cookie.Value;
         }
 
         public static void SetVerifyCode(string code)
         {
-            SetCookie(VerifyCodeCookie, code);
+            Keep(new HttpCookie(VerifyCodeCookie, code));
+        }
+
+        private static void SetCookie(string name, string value)
+        {
+            FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, name, DateTime.Now, DateTime.Now.AddDays(1), false, value);
+            Keep(new HttpCookie(name, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true });
         }
 
         /// <summary>
         /// 写入 Cookie; 本次请求中随后的读取也能看到它
         /// </summary>
-        private static void SetCookie(string name, string value)
+        private static void Keep(HttpCookie cookie)
         {
-            FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, name, DateTime.Now, DateTime.Now.AddDays(1), false, value);
-            HttpCookie cookie = new HttpCookie(name, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
             HttpContext.Current.Request.Cookies.Set(cookie);
             HttpContext.Current.Response.Cookies.Set(cookie);
         }
