@@ -82,5 +82,25 @@ check "sign-in page logs in and shows the count and month" "$(curl -s -c $T/jar2
 check "sign-in page: a bad login" "$(curl -s "$URL/test/UserSign.aspx?UserID=$gameid&PWD=wrong")" "alert('抱歉,请重新登录在进行签到');location.href='/Login.aspx"
 check "user sidebar's exit link logs out" "$(postback $URL/Default.aspx 'user_left$userSidebar$linkExit' '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /login.aspx" "UserTicket=; path=/; expires="
 
+# the roulette (jobs 17, 18), for player01 logged in by the cookie jar $J
+userid=$(db "SELECT UserID FROM AccountsInfo WHERE Accounts = 'player01'")
+db "INSERT INTO LotteryMoney VALUES ($userid, 25); UPDATE LotteryPrize SET Weight = (PrizeID = 2)"
+draw() { curl -s -b $J $URL/Roulette/RouletteReceive.aspx -d toweb=1; echo -n '|'; }
+check "roulette draw" "$(draw)$(db "SELECT Integral, PayUserMedal, BeforeUserMedal FROM LotteryMoney JOIN GameLotteryRecord USING (UserID)")" \
+    "&login=1&roulette=2&rouletteStr=恭喜您中了小试牛刀奖！<br/>获得幸运豆：100<br/>剩余抽奖次数为:1|15|2|15"
+db "UPDATE LotteryPrize SET Weight = (PrizeID = 4)"
+check "roulette draw: a member prize grants membership" "$(draw)$(db "SELECT group_concat(MemberOrder || '/' || (date(MemberOverDate) = date('now', 'localtime', '+30 days'))) FROM AccountsMember WHERE UserID = $userid"),$(db "SELECT COUNT(*) FROM RecordGrantMember WHERE UserID = $userid AND MemberDays = 30")" \
+    "&login=1&roulette=4&rouletteStr=恭喜您中了大三元奖！<br/>获得奖品为：1<br/>剩余抽奖次数为:0|1/1,2/1,3/1,3"
+check "roulette draw: nothing left, logged out" "$(draw)$(curl -s $URL/Roulette/RouletteReceive.aspx -d toweb=1)" "&login=1&roulette=0&rouletteStr=抱歉，您的抽奖次数已用完|&login=0&roulette=0"
+db "INSERT INTO GameLotteryRecord (UserID, PayUserMedal, WinScore, BeforeUserMedal) SELECT UserID, 3, 7, 0 FROM GameLotteryRecord, (SELECT 1 UNION SELECT 2 UNION SELECT 3 UNION SELECT 4 UNION SELECT 5) LIMIT 9"
+page=$(curl -s -b $J -c $J $URL/Roulette/Default.aspx)
+check "roulette page" "$page" '<span id="lblUserName">player01</span>' "<span id=\"lblGameID\">$gameid</span>" '<span id="lblNickName">玩家一</span>' '<span id="lbllotteryCount">5</span>' \
+    "3 号奖品: 7 <font color='white'>未兑换</font></p>" '<p>玩家一 抽中 3 号奖品: 7</p>' "__doPostBack('anpPage','2')"
+check "roulette page: the records' second page" "$(postback $URL/Roulette/Default.aspx anpPage 2 -b $J -c $J | grep -o '[0-9] 号奖品: [0-9]* [^<]*' | paste -sd,)|" "2 号奖品: 100 已兑换|"
+check "roulette page: log in by GameID, a wrong password, logged out" \
+    "$(curl -s -c $T/jar3 "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=$(md5 secret1)" | grep -c '<span id="lblUserName">player01')$(grep -c UserTicket $T/jar3)|$(curl -s "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=wrong" | grep -c player01)|$(curl -s $URL/Roulette/Default.aspx)" \
+    "11|0|" '<span id="noLogin">'
+check "roulette page: the exit link logs out" "$(postback $URL/Roulette/Default.aspx lblExist '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /Roulette/Default.aspx" "UserTicket=; path=/; expires="
+
 echo "$pass passed, $fail failed"
 [ $fail -eq 0 ]
