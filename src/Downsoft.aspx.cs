@@ -49,14 +49,14 @@ namespace Game.Web
 
             Response.ContentType = "application/octet-stream";
 
-            var roothttp = "http://down.bravovel.example/Download/";
+            var roothttp = ApplicationSettings.Get("downloadRoot");
             Response.AppendHeader("Content-Disposition", "attachment; filename=" + Server.UrlPathEncode(filepath));
 
             string filePath = roothttp + filepath;
 
             try
             {
-                Response.TransmitFile(filePath);
+                Response.BinaryWrite(new System.Net.WebClient().DownloadData(filePath));
                 Response.End();
 
             }

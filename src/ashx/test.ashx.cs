@@ -18,7 +18,7 @@ namespace Game.Web.ashx
             context.Response.ContentType = "text/plain";
             context.Response.Charset = "utf-8";
             string jsonpCallback = context.Request["callback"];
-            System.Uri http = new System.Uri("http://sj.elrivia.example/Get_Game_Info.aspx"); System.Net.WebRequest webreq = System.Net.WebRequest.Create(http);
+            System.Uri http = new System.Uri(Game.Utils.ApplicationSettings.Get("gameInfoUrl")); System.Net.WebRequest webreq = System.Net.WebRequest.Create(http);
             System.Net.WebResponse webres = webreq.GetResponse();
             System.IO.Stream stream = webres.GetResponseStream();
             System.IO.StreamReader sr = new System.IO.StreamReader(stream, System.Text.Encoding.Default, true); string html = sr.ReadToEnd(); sr.Close();
