@@ -193,6 +193,7 @@ namespace Game.Web
 
 
                 string responseData = responseReader.ReadToEnd();
+                webResponse.Close();
 
                 return responseData;
 

@@ -39,8 +39,6 @@ def register_account(form):
 
 
 class Hosts(http.server.SimpleHTTPRequestHandler):
-    protocol_version = "HTTP/1.1"
-
     def __init__(self, *args, **kwargs):
         super().__init__(*args, directory=os.path.join(os.path.dirname(os.path.abspath(__file__)), "hosts"), **kwargs)
 
