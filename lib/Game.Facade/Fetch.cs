@@ -11,7 +11,7 @@ namespace Game.Facade
     public static class Fetch
     {
         public const int StationID = 0;
-        public const string VerifyCodeCookie = "VerifyCode";
+        private const string VerifyCodeCookie = "VerifyCode";
         private const string UserCookie = "UserTicket";
 
         /// <summary>
@@ -74,6 +74,10 @@ namespace Game.Facade
         private static string GetCookie(string name)
         {
             HttpCookie cookie = HttpContext.Current.Request.Cookies[name];
+            if (cookie == null)
+            {
+                return null;
+            }
             try
             {
                 FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(cookie.Value);
