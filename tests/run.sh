@@ -68,9 +68,11 @@ rm $J
 check "log on from the client" "$(curl -s -c $J "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01&PWD=secret1")$(grep -c UserTicket $J)" "01"
 check "log on from the client: empty field, wrong password" "$(curl -s "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01")|$(curl -s "$URL/ashx/ChecklotteryQualification.ashx?UserID=player01&PWD=wrong")" "1|登录失败！"
 gameid=$(db "SELECT GameID FROM AccountsInfo WHERE Accounts = 'player01'")
-sign() { curl -s -b $J "$URL/test/UserSignControl.aspx?DateTime=$(date -d "$1" +%F)&GameID=$gameid"; echo -n '|'; }
+# sign DATE [QUERY]: signs in on DATE, with the query's GameID (player01's by default)
+sign() { curl -s -b $J "$URL/test/UserSignControl.aspx?DateTime=$(date -d "$1" +%F)${2-&GameID=$gameid}"; echo -n '|'; }
 check "sign in today, then the count" "$(sign today)$(curl -s -b $J $URL/ashx/GetUserSignCount.ashx)" "0*1|1"
-check "sign in today: twice, a future and a past date" "$(sign today; sign tomorrow; sign yesterday)" "3*您今天已经签到过了|1*1|2*1|"
+check "sign in today: twice, for the login's player whatever GameID is sent; a future, a past and no date" "$(sign today; sign today '&GameID=1'; sign today ''; sign tomorrow; sign yesterday; curl -s -b $J "$URL/test/UserSignControl.aspx?GameID=$gameid")" \
+    "3*您今天已经签到过了|3*您今天已经签到过了|3*您今天已经签到过了|1*1|2*1|2*1"
 check "sign in today: logged out" "$(curl -s "$URL/test/UserSignControl.aspx?DateTime=$(date +%F)&GameID=$gameid")" "alert('抱歉,请重新登录在进行签到');location.href='/Login.aspx"
 db "UPDATE UserSignSystem SET SignDate = date('now', 'localtime', '-3 days'), SignCount = 3"
 check "a run of days that continues" "$(curl -s "$URL/ashx/GetUserSignCount.ashx?GameID=$gameid&PWD=x")|$(sign today)" "3|0*4|"

@@ -29,21 +29,21 @@ namespace Game.Web.test
 
             if (userTicket!=null)
             {
-                DateTime DateTimeVal = Convert.ToDateTime(Request["DateTime"].ToString());
+                DateTime DateTimeVal = Convert.ToDateTime(Request["DateTime"]);
                 DateTime DateTimeNow = Convert.ToDateTime(DateTime.Now.ToString("d"));
               
               int c= (DateTimeNow-DateTimeVal).Days;
 
               if (c == 0)
               {
-                  Game.Kernel.Message msg = this.accountsfacade.UserSign(Convert.ToInt32(string.IsNullOrEmpty(Request["GameID"].ToString()) ? "0" : Request["GameID"].ToString()));
-                  if (!string.IsNullOrEmpty(Request["GameID"].ToString()))
+                  Game.Kernel.Message msg = this.accountsfacade.UserSign(userTicket.GameID);
+                  if (!string.IsNullOrEmpty(Request["GameID"]))
                   {
                       Request["GameID"].ToString();
                   }
                   if (msg.Success)
                   {
-                      string sql = string.Format("select SignCount from dbo.UserSignSystem where GameID={0} ", Convert.ToInt32(Request["GameID"].ToString()));
+                      string sql = string.Format("select SignCount from dbo.UserSignSystem where GameID={0} ", userTicket.GameID);
                       string SignCount = Convert.ToString(accountsfacade.GetObjectBySql(sql));
                       if (!string.IsNullOrEmpty(SignCount))
                       {
