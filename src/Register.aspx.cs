@@ -111,7 +111,8 @@ namespace Game.Web
             {
                 EncodeKey = key;    //加密串
             }
-            string postDataStr = string.Format("accounts={0}&loginPass={1}&spreader={2}&IP={3}&data={4}&key={5}&nickname={6}", Accounts, LogonPass, SpreaderAccount, loginip, host, EncodeKey, NickName);
+            System.Text.Encoding gb2312 = System.Text.Encoding.GetEncoding("gb2312");    //表单值按gb2312编码
+            string postDataStr = string.Format("accounts={0}&loginPass={1}&spreader={2}&IP={3}&data={4}&key={5}&nickname={6}", HttpUtility.UrlEncode(Accounts, gb2312), HttpUtility.UrlEncode(LogonPass, gb2312), HttpUtility.UrlEncode(SpreaderAccount, gb2312), HttpUtility.UrlEncode(loginip, gb2312), HttpUtility.UrlEncode(host, gb2312), HttpUtility.UrlEncode(EncodeKey, gb2312), HttpUtility.UrlEncode(NickName, gb2312));
 
             string retVal = PostDataGetHtml(Game.Utils.ApplicationSettings.Get("registerUrl"), postDataStr);
             if (retVal == "1")

@@ -109,8 +109,8 @@ check "client download" "$(curl -s -i $URL/Downsoft.aspx | tr -d '\r')" "Content
 check "game-info relay" "$(curl -s $URL/ashx/test.ashx)" "$(cat stubs/hosts/Get_Game_Info.aspx)"
 curl -s -c $J -b $J -o /dev/null $URL/Tools/VerifyCode.ashx
 code=$(awk '$6 == "VerifyCode" {print $7}' $J)
-web() { curl -s -i -b $J $URL/Register.aspx --data-urlencode "accounts=$1" --data-urlencode "nickname=$2" -d "loginPass=$3&conpass=$4&code=$5$6" | grep -oE "alert\('[^']*'\)|^Location: .*|^3<"; }
-check "register on the site" "$(web webuser1 网页一 pass123 pass123 $code)$(db "SELECT '|' || LogonPass FROM AccountsInfo WHERE Accounts = 'webuser1'")" "Location: /User/UserInfoCenter.aspx?accounts=webuser1&regfirst=1"$'\r'"|$(md5 pass123)"
+web() { curl -s -i -b $J $URL/Register.aspx --data-urlencode "accounts=$1" --data-urlencode "nickname=$2" --data-urlencode "loginPass=$3" --data-urlencode "conpass=$4" -d "code=$5$6" | grep -oE "alert\('[^']*'\)|^Location: .*|^3<"; }
+check "register on the site, a password with & + =" "$(web webuser1 网页一 'p&1+2=3' 'p&1+2=3' $code)$(db "SELECT '|' || LogonPass FROM AccountsInfo WHERE Accounts = 'webuser1'")" "Location: /User/UserInfoCenter.aspx?accounts=webuser1&regfirst=1"$'\r'"|$(md5 'p&1+2=3')"
 check "register on the site: the rules and the service's answers" "$(web '' n p p $code; web short n p p $code; web webuser2 n p q $code; web webuser2 n p p x$code; web webuser1 n p p $code; web webuser2 网页一 p p $code; web webuser2 n p p $code "&spreader=nobody")" \
     "alert('用户名不能为空!')" "alert('用户名不能低于6位!')" "alert('重复密码错误!')" "alert('验证码错误!')" "alert('帐号已经存在!')" "alert('昵称已经存在!')" "alert('推荐人不存在!')"
 key=$(md5 "$(grep -o 'key="Md5Key" value="[^"]*' $T/site/Web.config | cut -d'"' -f4)webuser3pass3127.0.0.1")
