@@ -99,9 +99,9 @@ page=$(curl -s -b $J -c $J $URL/Roulette/Default.aspx)
 check "roulette page" "$page" '<span id="lblUserName">player01</span>' "<span id=\"lblGameID\">$gameid</span>" '<span id="lblNickName">玩家一</span>' '<span id="lbllotteryCount">5</span>' \
     "3 号奖品: 7 <font color='white'>未兑换</font></p>" '<p>玩家一 抽中 3 号奖品: 7</p>' "__doPostBack('anpPage','2')"
 check "roulette page: the records' second page" "$(postback $URL/Roulette/Default.aspx anpPage 2 -b $J -c $J | grep -o '[0-9] 号奖品: [0-9]* [^<]*' | paste -sd,)|" "2 号奖品: 100 已兑换|"
-check "roulette page: log in by GameID, a wrong password, logged out" \
-    "$(curl -s -c $T/jar3 "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=$(md5 secret1)" | grep -c '<span id="lblUserName">player01')$(grep -c UserTicket $T/jar3)|$(curl -s "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=wrong" | grep -c player01)|$(curl -s $URL/Roulette/Default.aspx)" \
-    "11|0|" '<span id="noLogin">'
+check "roulette page: log in by GameID, a wrong password, logged out, no password" \
+    "$(curl -s -c $T/jar3 "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=$(md5 secret1)" | grep -c '<span id="lblUserName">player01')$(grep -c UserTicket $T/jar3)|$(curl -s "$URL/Roulette/Default.aspx?UserID=$gameid&PWD=wrong" | grep -c player01)|$(for q in '' "?UserID=$gameid"; do curl -s $URL/Roulette/Default.aspx$q | grep -c '<span id="noLogin">'; done | paste -sd,)" \
+    "11|0|1,1"
 check "roulette page: the exit link logs out" "$(postback $URL/Roulette/Default.aspx lblExist '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /Roulette/Default.aspx" "UserTicket=; path=/; expires="
 
 # through the stand-in hosts (jobs 9, 11, 20)

@@ -77,7 +77,7 @@ namespace Game.Web.Roulette
 
         protected void    anpPage_PageChanged(object sender, EventArgs e)
         {
-            if ((base.Session["info"] != null) && base.Session["info"].ToString().Equals("yes"))
+            if ((base.Session["info"] != null) && base.Session["info"].ToString().Equals("yes") && (Fetch.GetUserCookie() != null))
             {
                 this.BindDetailInfo();
                 base.Page.ClientScript.RegisterStartupScript(base.GetType(), "info", "<script type='text/javascript'>show();</script>");
@@ -87,7 +87,7 @@ namespace Game.Web.Roulette
         protected void checkIsQualication(string gameid, string loginPass)
         {
             UserInfo userInfo = null;
-            if (string.IsNullOrEmpty(gameid) && string.IsNullOrEmpty(loginPass))
+            if (string.IsNullOrEmpty(gameid) || string.IsNullOrEmpty(loginPass))
             {
                 if (Fetch.GetUserCookie() == null)
                 {
@@ -107,7 +107,7 @@ namespace Game.Web.Roulette
             }
             if (!string.IsNullOrEmpty(gameid) && !string.IsNullOrEmpty(loginPass))
             {
-                string sql = string.Format("select Accounts from QPAccountsDB.dbo.AccountsInfo where GameID={0} ", Convert.ToInt32(base.Request["UserID"].ToString()));
+                string sql = string.Format("select Accounts from QPAccountsDB.dbo.AccountsInfo where GameID={0} ", Game.Utils.GameRequest.GetInt("UserID", 0));
                 string accounts = Convert.ToString(this.accountsfacade.GetObjectBySql(sql));
                 userInfo = this.accountsfacade.getAllUserInfo(accounts);
                 if (userInfo == null)
