@@ -51,7 +51,7 @@ namespace Game.Web
                     for (int j = 0; j < pis.Length; j++)
                     {
 
-                        Json.Append("\"" + pis[j].Name.ToString() + "\":\"" + pis[j].GetValue(IL[i], null) + "\"");
+                        Json.Append("\"" + pis[j].Name.ToString() + "\":\"" + HttpUtility.JavaScriptStringEncode(Convert.ToString(pis[j].GetValue(IL[i], null))) + "\"");
 
                         if (j < pis.Length - 1)
                         {

@@ -47,8 +47,8 @@ check "game introductions: live rules, newest first, a page at a time" "$(grep -
 check "game introductions: the pager's second page" "$(postback $URL/GameIntroduction.aspx anpPage 2 | grep -o 'XID=[0-9]*' | paste -sd' ')|" "XID=101 XID=102 XID=201|"
 check "one game's rules" "$(curl -s "$URL/GameRulesShow.aspx?XID=701")" "Game1_" '<h2 id="title">Game1</h2>' 'src="/r1.png"' "<div>intro1</div>" "<div>rule1</div>" "游戏类型: Kid's"
 check "rules of a kind that does not exist" "$(curl -s -w '%{http_code}' "$URL/GameRulesShow.aspx?XID=12345")" '<h2 id="title"></h2>' "</html>"$'\n'"200"
-db "INSERT INTO GameIssueInfo (IssueTitle, IssueContent, IssueType, CollectDate) VALUES ('Newest', 'news', '1', '2031-01-01'), ('Other type', 'x', '2', '2032-01-01')"
-check "news feed: the five newest" "$(curl -s $URL/GameIssue3.ashx | grep -o '"IssueTitle":"[^"]*' | cut -d'"' -f4 | paste -sd' ')|" "Newest 春节活动 系统维护 幸运转盘 签到活动|"
+db "INSERT INTO GameIssueInfo (IssueTitle, IssueContent, IssueType, CollectDate) VALUES ('Newest \"one\"', 'news', '1', '2031-01-01'), ('Other type', 'x', '2', '2032-01-01')"
+check "news feed: the five newest, as JSON" "$(curl -s $URL/GameIssue3.ashx | python3 -c 'import json, sys; print(*(i["IssueTitle"] for i in json.load(sys.stdin)["issue"]), end="|")')" 'Newest "one" 春节活动 系统维护 幸运转盘 签到活动|'
 db "INSERT INTO GamePageItem VALUES (9, '/somewhere.aspx')"
 check "game page link redirects" "$(curl -s -o /dev/null -w '%{redirect_url}' "$URL/GamePage.aspx?PageID=9")" "/somewhere.aspx"
 check "web service GetGameTypes over form POST, quote escaped" "$(curl -s -d '' $URL/WS/WSPlatform.asmx/GetGameTypes)" "[{'count':'4'},{'n':'棋牌游戏','id':'1'}," "{'n':'"'Kid\u0027s \"cards\"'"','id':'7'},{'n':'Empty','id':'8'}]"
