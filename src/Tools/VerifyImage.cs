@@ -52,9 +52,11 @@ namespace Game.Web.Tools
             {
                 g.DrawArc(balckPen, Next(20) - 10, Next(20) - 10, Next(width) + 10, Next(height) + 10, Next(-100, 100), Next(-200, 200));
             }
+            balckPen.Dispose();
             //写验证码
             for (int i = 0; i < code.Length; i++)
             {
+                whiteBrush.Dispose();
                 whiteBrush = new SolidBrush(Color.Black);
                 PointF pf = new PointF(i * 7.2f + 4.2f, 2.6f);
                 g.DrawString(code[i].ToString(), font, whiteBrush, pf);

@@ -30,7 +30,7 @@ namespace Game.Web.ashx
                 string pwd = context.Request["PWD"] == null ? "" : context.Request["PWD"].ToString();
                 if (!string.IsNullOrEmpty(GameID) && !string.IsNullOrEmpty(pwd))
                 {
-                    int id = (Convert.ToInt32(GameID));
+                    int id = Game.Utils.GameRequest.GetInt("GameID", 0);
                     Message message = accountsfacade.GetUserSignCount(id);
                     context.Response.Write(message.Content);
                 }
