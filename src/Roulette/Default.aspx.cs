@@ -52,14 +52,12 @@ namespace Game.Web.Roulette
         protected int BindIntegral(int UserID)
         {
             string sql = string.Format("select Integral from QPTreasureDB.dbo.LotteryMoney where UserID={0}", UserID);
-            string str2 = Convert.ToString(this.accountsfacade.GetObjectBySql(sql));
-            int num2 = 0;
-            if (string.IsNullOrEmpty(str2))
+            string integral = Convert.ToString(this.accountsfacade.GetObjectBySql(sql));
+            if (string.IsNullOrEmpty(integral))
             {
-                num2 = 0;
-                return num2;
+                return 0;
             }
-            return Convert.ToInt32(str2);
+            return Convert.ToInt32(integral);
         }
 
         protected string dui(string val)
@@ -67,7 +65,7 @@ namespace Game.Web.Roulette
             string[] strArray = System.Configuration.ConfigurationManager.AppSettings["configL"].Split(new char[] { ';' });
             for (int i = 0; i < strArray.Length; i++)
             {
-                if (val.Equals(strArray[i].ToString()))
+                if (val.Equals(strArray[i]))
                 {
                     return "<font color='white'>未兑换</font>";
                 }
