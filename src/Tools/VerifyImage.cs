@@ -34,8 +34,7 @@ namespace Game.Web.Tools
         /// <param name="max">high limit</param>
         private static int Next(int min, int max)
         {
-            int value = Next(max - min) + min;
-            return value;
+            return Next(max - min) + min;
         }
         public VerifyImageInfo GenerateImage(string code, int width, int height, System.Drawing.Color bgcolor)
         {
@@ -46,22 +45,22 @@ namespace Game.Web.Tools
             g.Clear(bgcolor);
             //加密乱码
             int white = 60;
-            Pen balckPen = new Pen(Color.FromArgb(Next(50) + white, Next(50) + white, Next(50) + white), 1);
-            SolidBrush whiteBrush = new SolidBrush(Color.FromArgb(Next(100), Next(100), Next(100)));
+            Pen arcPen = new Pen(Color.FromArgb(Next(50) + white, Next(50) + white, Next(50) + white), 1);
+            SolidBrush textBrush = new SolidBrush(Color.FromArgb(Next(100), Next(100), Next(100)));
             for (int i = 0; i < 3; i++)
             {
-                g.DrawArc(balckPen, Next(20) - 10, Next(20) - 10, Next(width) + 10, Next(height) + 10, Next(-100, 100), Next(-200, 200));
+                g.DrawArc(arcPen, Next(20) - 10, Next(20) - 10, Next(width) + 10, Next(height) + 10, Next(-100, 100), Next(-200, 200));
             }
-            balckPen.Dispose();
+            arcPen.Dispose();
             //写验证码
             for (int i = 0; i < code.Length; i++)
             {
-                whiteBrush.Dispose();
-                whiteBrush = new SolidBrush(Color.Black);
+                textBrush.Dispose();
+                textBrush = new SolidBrush(Color.Black);
                 PointF pf = new PointF(i * 7.2f + 4.2f, 2.6f);
-                g.DrawString(code[i].ToString(), font, whiteBrush, pf);
+                g.DrawString(code[i].ToString(), font, textBrush, pf);
             }
-            whiteBrush.Dispose();
+            textBrush.Dispose();
             g.Dispose();
             imageinfo.Image = image;
             return imageinfo;
