@@ -25,17 +25,17 @@ namespace Game.Web.WS
         [WebMethod]
         public string GetGameTypes()
         {
-            IList<GameTypeItem> GameTypeItem = platformFacade.GetGameTypes();
+            IList<GameTypeItem> gameTypeItemList = platformFacade.GetGameTypes();
             StringBuilder strHtml = new StringBuilder();
-            int num = GameTypeItem == null ? 0 : GameTypeItem.Count;
+            int count = gameTypeItemList == null ? 0 : gameTypeItemList.Count;
             // The count object is always the first array element, so an empty or null list still
             // returns [{'count':'0'}].
-            strHtml.Append("[{'count':'" + num + "'}");
-            if (GameTypeItem != null)
-                foreach (GameTypeItem js in GameTypeItem)
+            strHtml.Append("[{'count':'" + count + "'}");
+            if (gameTypeItemList != null)
+                foreach (GameTypeItem item in gameTypeItemList)
                 {
                     // Names are escaped, so a quote in a name keeps the text valid.
-                    strHtml.Append(",{'n':'" + HttpUtility.JavaScriptStringEncode(js.TypeName) + "','id':'" + js.TypeID + "'}");
+                    strHtml.Append(",{'n':'" + HttpUtility.JavaScriptStringEncode(item.TypeName) + "','id':'" + item.TypeID + "'}");
                 }
             strHtml.Append("]");
             return strHtml.ToString();
@@ -49,14 +49,14 @@ namespace Game.Web.WS
             if (gameKindItemList != null)
             {
                 GameRulesInfo gameRulesInfo;
-                foreach (GameKindItem js in gameKindItemList)
+                foreach (GameKindItem item in gameKindItemList)
                 {
-                    gameRulesInfo = webFacade.GetGameHelpForIndex(js.KindID);
+                    gameRulesInfo = webFacade.GetGameHelpForIndex(item.KindID);
                     if (gameRulesInfo != null)
                     {
                         // Every entry starts with a comma so it can follow the header object;
                         // skipped kinds add nothing.
-                        strHtml.Append(",{'n':'" + gameRulesInfo.ImgIndexUrl + "',id:'" + js.KindID + "'}");
+                        strHtml.Append(",{'n':'" + gameRulesInfo.ImgIndexUrl + "',id:'" + item.KindID + "'}");
                         count++;
                     }
                 }
