@@ -46,7 +46,7 @@ namespace Game.Web
             string SpreaderAccount = Request.Form["spreader"];
             if (System.Web.HttpContext.Current.Request.Cookies["tuijianren"] != null)
             {
-                string strshareUser = System.Web.HttpContext.Current.Request.Cookies["tuijianren"].Value.ToString();
+                string strshareUser = System.Web.HttpContext.Current.Request.Cookies["tuijianren"].Value;
                 //是ID则需要替换成账号
                 Game.Entity.Accounts.UserInfo us = accountFacade.GetAccountInfoByAccounts(strshareUser);//获取推荐人的信息
                 if (us != null)
@@ -101,11 +101,11 @@ namespace Game.Web
             }
             
             string host = Request.Form["host"];
-            string forWhat = Game.Utils.ApplicationSettings.Get("Md5Key");
+            string md5Key = Game.Utils.ApplicationSettings.Get("Md5Key");
             string EncodeKey = string.Empty;
             if (string.IsNullOrEmpty(from))
             {
-                EncodeKey = TextEncrypt.EncryptPassword(forWhat + Accounts + LogonPass + SpreaderAccount + loginip);    //加密串
+                EncodeKey = TextEncrypt.EncryptPassword(md5Key + Accounts + LogonPass + SpreaderAccount + loginip);    //加密串
             }
             else
             {
@@ -202,14 +202,14 @@ namespace Game.Web
             }
             catch (Exception err)
             {
-                return "网络错误：" + err.Message.ToString();
+                return "网络错误：" + err.Message;
             }
         }
 
 
         public void Show(string msg)
         {
-            Page.ClientScript.RegisterStartupScript(this.GetType(), "myscript", "<script language='javascript'>alert('" + msg.ToString() + "');history.go(-1);</script>");
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "myscript", "<script language='javascript'>alert('" + msg + "');history.go(-1);</script>");
         }
 
         //检测数字或字母并且字母不区分大小写
@@ -286,8 +286,7 @@ namespace Game.Web
 
         private string getIp()
         {
-            string ip = GameRequest.GetUserIP();
-            return ip;
+            return GameRequest.GetUserIP();
         }
 
 
@@ -308,11 +307,11 @@ namespace Game.Web
                 rand = random.Next();
                 if (rand % 3 == 0)
                 {
-                    code = (char)('A' + (char)(rand % 26));
+                    code = (char)('A' + rand % 26);
                 }
                 else
                 {
-                    code = (char)('0' + (char)(rand % 10));
+                    code = (char)('0' + rand % 10);
                 }
                 randomCode += code.ToString();
             }
@@ -327,7 +326,7 @@ namespace Game.Web
             int randAngle = 45; //让字符旋转的角度范围
 
 
-            int mapwidth = (int)(randomcode.Length * 23);
+            int mapwidth = randomcode.Length * 23;
             Bitmap map = new Bitmap(mapwidth, 28);
             Graphics graph = Graphics.FromImage(map);
             graph.Clear(Color.AliceBlue);//整体清水背景色

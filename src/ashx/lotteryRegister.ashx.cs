@@ -164,7 +164,7 @@ namespace Game.Web.ashx
             }
             catch (Exception err)
             {
-                return "网络错误：" + err.Message.ToString();
+                return "网络错误：" + err.Message;
             }
         }
 
