@@ -37,10 +37,10 @@ namespace Game.Web.ashx
                 context.Response.Write("1");
                 return;
             }
-            Message entiytmessage = accountsfacade.Logon(Fetch.StationID, UserID, pwd);
-            if (entiytmessage.Success)
+            Message message = accountsfacade.Logon(Fetch.StationID, UserID, pwd);
+            if (message.Success)
             {
-                UserInfo userinfo = (entiytmessage.EntityList[0] as UserInfo);
+                UserInfo userinfo = message.EntityList[0] as UserInfo;
                 userinfo.LogonPass = TextEncrypt.EncryptPassword(pwd);
                 Fetch.SetUserCookie(userinfo.ToUserTicketInfo());
                 context.Response.Write("0");

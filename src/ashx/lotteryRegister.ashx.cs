@@ -99,7 +99,7 @@ namespace Game.Web.ashx
             info.FaceID = 1;
             info.RegisterIP = loginip;
             info.Compellation = "";
-            info.Gender = Convert.ToByte("1");
+            info.Gender = 1;
             info.PassPortID = "";
             info.Host = "";
             Message message = accountFacade.Register(info, string.Empty, 0);
