@@ -37,7 +37,7 @@ namespace Game.Web
 
     {
 
-        AccountsFacade accoundFacade = new AccountsFacade();
+        AccountsFacade accountFacade = new AccountsFacade();
 
 
         protected void Page_Load(object sender, EventArgs e)
@@ -45,14 +45,14 @@ namespace Game.Web
 
             int id = GameRequest.GetQueryInt("ID", 1);
 
-            string filepath = "bravoVelCenter(1).exe";
+            string fileName = "bravoVelCenter(1).exe";
 
             Response.ContentType = "application/octet-stream";
 
             var roothttp = ApplicationSettings.Get("downloadRoot");
-            Response.AppendHeader("Content-Disposition", "attachment; filename=" + Server.UrlPathEncode(filepath));
+            Response.AppendHeader("Content-Disposition", "attachment; filename=" + Server.UrlPathEncode(fileName));
 
-            string filePath = roothttp + filepath;
+            string filePath = roothttp + fileName;
 
             try
             {

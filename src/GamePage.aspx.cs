@@ -20,12 +20,11 @@ namespace Game.Web
         {
             int PageID = Game.Utils.GameRequest.GetInt("PageID", 0);
             Game.Facade.PlatformFacade pfacade = new Game.Facade.PlatformFacade();
-            string strWhere = "Select ResponseUrl From GamePageItem(nolock) Where PageID=" + PageID;
-            var url = pfacade.GetObjectBySql(strWhere);
+            string sql = "Select ResponseUrl From GamePageItem(nolock) Where PageID=" + PageID;
+            var url = pfacade.GetObjectBySql(sql);
             if (url != null)
             {
-                var strUrl = url.ToString();
-                Response.Redirect(strUrl);
+                Response.Redirect(url.ToString());
             }
         }
     }

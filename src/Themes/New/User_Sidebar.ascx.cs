@@ -16,8 +16,8 @@ namespace Game.Web.Themes.New
         }
         protected void linkExit_Click(object sender, EventArgs e)
         {
-            Game.Entity.Accounts.UserTicketInfo cookies = Game.Facade.Fetch.GetUserCookie();
-            if (cookies != null)
+            Game.Entity.Accounts.UserTicketInfo userCookie = Game.Facade.Fetch.GetUserCookie();
+            if (userCookie != null)
             {
                 Fetch.DeleteSiteCookies();
                 Response.Redirect("/login.aspx");
