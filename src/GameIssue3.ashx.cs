@@ -20,8 +20,8 @@ namespace Game.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             IList<GameIssueInfo> item = webFacade.GetTopIssueList(5, "1");
-            String ss = ObjectToJson<GameIssueInfo>("issue", item);
-               HttpContext.Current.Response.Write(ss);
+            String json = ObjectToJson<GameIssueInfo>("issue", item);
+               HttpContext.Current.Response.Write(json);
         }
 
 
@@ -51,7 +51,7 @@ namespace Game.Web
                     for (int j = 0; j < pis.Length; j++)
                     {
 
-                        Json.Append("\"" + pis[j].Name.ToString() + "\":\"" + HttpUtility.JavaScriptStringEncode(Convert.ToString(pis[j].GetValue(IL[i], null))) + "\"");
+                        Json.Append("\"" + pis[j].Name + "\":\"" + HttpUtility.JavaScriptStringEncode(Convert.ToString(pis[j].GetValue(IL[i], null))) + "\"");
 
                         if (j < pis.Length - 1)
                         {

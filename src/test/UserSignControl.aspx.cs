@@ -53,7 +53,7 @@ namespace Game.Web.test
                   }
                   else
                   {
-                      Response.Write("3*" + msg.Content.ToString());
+                      Response.Write("3*" + msg.Content);
                       return;
                   }
               }
