@@ -34,7 +34,7 @@ postback() {
 
 check "GetIP answers the caller's address" "$(curl -s $URL/GetIP.aspx)" "127.0.0.1"
 
-# content pages (jobs 1-7, 19)
+# content pages
 check "service centre shows the New theme's frame" "$(curl -s $URL/Default.aspx)" "<h1>游戏中心</h1>" '"domain">127.0.0.1' 'class="left"' 'class="footer"'
 check "download centre shows the frame" "$(curl -s $URL/New/DownLoadCenter.aspx)" "<h1>游戏中心</h1>" 'class="left"' "/Downsoft.aspx"
 check "the client's ad pages answer" "$(for p in ClosePlaza GameFrame GameRoom Platform LogonLogo; do curl -s -o /dev/null -w '%{http_code} ' $URL/ads/$p.aspx; done)" "200 200 200 200 200 "
@@ -55,7 +55,7 @@ check "web service GetGameTypes over form POST, quote escaped" "$(curl -s -d '' 
 check "web service GetGameImages over SOAP" "$(curl -s -H 'Content-Type: text/xml; charset=utf-8' -H 'SOAPAction: "http://tempuri.org/GetGameImages"' $URL/WS/WSPlatform.asmx -d '<soap:Envelope xmlns:soap="http://schemas.xmlsoap.org/soap/envelope/"><soap:Body><GetGameImages xmlns="http://tempuri.org/"><typeID>7</typeID></GetGameImages></soap:Body></soap:Envelope>')" "<GetGameImagesResult>[{'count':'1'},{'n':'/i1.png',id:'701'}]</GetGameImagesResult>"
 check "web service GetGameImages over JSON: a type whose kinds have no help" "$(curl -s -H 'Content-Type: application/json' -d '{"typeID":8}' $URL/WS/WSPlatform.asmx/GetGameImages)" '{"d":"[{\u0027count\u0027:\u00270\u0027}]"}'
 
-# account, verify code and sign-in (jobs 10, 12-16, 21)
+# account, verify code and sign-in
 J=$T/jar
 check "verify code: a picture of the code" "$(curl -s -c $J -o $T/code.jpg -w '%{content_type}' $URL/Tools/VerifyCode.ashx)$(head -c 3 $T/code.jpg | od -An -tx1)$(grep -c VerifyCode $J)" "image/pjpeg ff d8 ff1"
 code=$(awk '$6 == "VerifyCode" {print $7}' $J)
@@ -84,7 +84,7 @@ check "sign-in page logs in and shows the count and month" "$(curl -s -c $T/jar2
 check "sign-in page: a bad login" "$(curl -s "$URL/test/UserSign.aspx?UserID=$gameid&PWD=wrong")" "alert('抱歉,请重新登录在进行签到');location.href='/Login.aspx"
 check "user sidebar's exit link logs out" "$(postback $URL/Default.aspx 'user_left$userSidebar$linkExit' '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /login.aspx" "UserTicket=; path=/; expires="
 
-# the roulette (jobs 17, 18), for player01 logged in by the cookie jar $J
+# the roulette, for player01 logged in by the cookie jar $J
 userid=$(db "SELECT UserID FROM AccountsInfo WHERE Accounts = 'player01'")
 db "INSERT INTO LotteryMoney VALUES ($userid, 25); UPDATE LotteryPrize SET Weight = (PrizeID = 2)"
 draw() { curl -s -b $J $URL/Roulette/RouletteReceive.aspx -d toweb=1; echo -n '|'; }
@@ -104,7 +104,7 @@ check "roulette page: log in by GameID, a wrong password, logged out, no passwor
     "11|0|1,1"
 check "roulette page: the exit link logs out" "$(postback $URL/Roulette/Default.aspx lblExist '' -b $J | grep -iE '^(Location|Set-Cookie: UserTicket)')" "Location: /Roulette/Default.aspx" "UserTicket=; path=/; expires="
 
-# through the stand-in hosts (jobs 9, 11, 20)
+# through the stand-in hosts
 check "client download" "$(curl -s -i $URL/Downsoft.aspx | tr -d '\r')" "Content-Disposition: attachment; filename=bravoVelCenter(1).exe" "$(cat "stubs/hosts/Download/bravoVelCenter(1).exe")"
 check "game-info relay" "$(curl -s $URL/ashx/test.ashx)" "$(cat stubs/hosts/Get_Game_Info.aspx)"
 curl -s -c $J -b $J -o /dev/null $URL/Tools/VerifyCode.ashx
