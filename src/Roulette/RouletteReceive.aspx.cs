@@ -48,51 +48,51 @@ namespace Game.Web.Roulette
                     switch (roulette)
                     {
                         case 1:
-                            rouletteStr = "碉堡了！<br/>获得奖品：" + record.WinScore.ToString() + "  兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "碉堡了！<br/>获得奖品：" + record.WinScore.ToString() + "  兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 2:
                         case 10:
                         case 12:
-                            rouletteStr = "恭喜您中了小试牛刀奖！<br/>获得幸运豆：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "恭喜您中了小试牛刀奖！<br/>获得幸运豆：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 3:
-                            rouletteStr = "牛X！<br/>获得奖品：" + record.WinScore.ToString() + "兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "牛X！<br/>获得奖品：" + record.WinScore.ToString() + "兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 4:
                             this.recordfacade.MemberGrant(userCookie.UserID, 1, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
                             this.recordfacade.MemberGrant(userCookie.UserID, 2, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
                             this.recordfacade.MemberGrant(userCookie.UserID, 3, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
-                            rouletteStr = "恭喜您中了大三元奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "恭喜您中了大三元奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 5:
                             this.recordfacade.MemberGrant(userCookie.UserID, 4, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
-                            rouletteStr = "恭喜您中了万中无一奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "恭喜您中了万中无一奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 6:
-                            rouletteStr = "你真厉害！<br/>获得奖品：" + record.WinScore.ToString() + "兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "你真厉害！<br/>获得奖品：" + record.WinScore.ToString() + "兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 7:
                             this.recordfacade.MemberGrant(userCookie.UserID, 1, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
                             this.recordfacade.MemberGrant(userCookie.UserID, 2, 30, 5, "抽奖系统的赠送", GameRequest.GetUserIP());
-                            rouletteStr = "恭喜您中了二龙戏珠奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "恭喜您中了二龙戏珠奖！<br/>获得奖品为：" + record.WinScore.ToString() + "<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 8:
-                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 9:
-                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         case 11:
-                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / 10L);
+                            rouletteStr = "运气爆棚！<br/>获得奖品：" + record.WinScore.ToString() + " 兑换请联系客服<br/>剩余抽奖次数为:" + (record.BeforeUserMedal / TreasureFacade.LotteryCost);
                             break;
 
                         default:
