@@ -102,7 +102,7 @@ namespace Game.Web.ashx
             info.Gender = 1;
             info.PassPortID = "";
             info.Host = "";
-            Message message = accountFacade.Register(info, string.Empty, 0);
+            Message message = accountFacade.Register(info, string.Empty, Fetch.StationID);
             if (message.Success)
             {
 
