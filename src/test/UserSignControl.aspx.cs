@@ -32,15 +32,11 @@ namespace Game.Web.test
                 DateTime DateTimeVal = Convert.ToDateTime(Request["DateTime"]);
                 DateTime DateTimeNow = Convert.ToDateTime(DateTime.Now.ToString("d"));
               
-              int c= (DateTimeNow-DateTimeVal).Days;
+              int days= (DateTimeNow-DateTimeVal).Days;
 
-              if (c == 0)
+              if (days == 0)
               {
                   Game.Kernel.Message msg = this.accountsfacade.UserSign(userTicket.GameID);
-                  if (!string.IsNullOrEmpty(Request["GameID"]))
-                  {
-                      Request["GameID"].ToString();
-                  }
                   if (msg.Success)
                   {
                       string sql = string.Format("select SignCount from dbo.UserSignSystem where GameID={0} ", userTicket.GameID);
