@@ -23,7 +23,7 @@ namespace Game.Web.test
             {
                 if (Request["UserID"] != null && Request["PWD"] != null)
                 {
-                    string sql = string.Format("select UserID from QPAccountsDB.dbo.AccountsInfo where GameID={0} and LogonPass='{1}'", Convert.ToInt32(Request["UserID"].ToString()),Request["PWD"].ToString().ToUpper().Replace("'", "''"));
+                    string sql = string.Format("select UserID from QPAccountsDB.dbo.AccountsInfo where GameID={0} and LogonPass='{1}'", Convert.ToInt32(Request["UserID"]),Request["PWD"].ToUpper().Replace("'", "''"));
                     string userid = Convert.ToString(accountsfacade.GetObjectBySql(sql));
                     if (string.IsNullOrEmpty(userid))
                     {
@@ -31,14 +31,14 @@ namespace Game.Web.test
                         return;
                     }
 
-                    string sql2 = string.Format("select Accounts from QPAccountsDB.dbo.AccountsInfo where GameID={0} ", Convert.ToInt32(Request["UserID"].ToString()));
+                    string sql2 = string.Format("select Accounts from QPAccountsDB.dbo.AccountsInfo where GameID={0} ", Convert.ToInt32(Request["UserID"]));
                     string accounts = Convert.ToString(accountsfacade.GetObjectBySql(sql2));
 
                     Game.Entity.Accounts.UserInfo u=new UserInfo();
                     u.UserID=Convert.ToInt32(userid);
                     u.Accounts=accounts;
-                    u.LogonPass = Request["PWD"].ToString();
-                    u.GameID=Convert.ToInt32(Request["UserID"].ToString());
+                    u.LogonPass = Request["PWD"];
+                    u.GameID=Convert.ToInt32(Request["UserID"]);
 
                     Fetch.SetUserCookie(u.ToUserTicketInfo());
                     GameID = u.GameID.ToString();
